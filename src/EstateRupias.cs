@@ -71,7 +71,7 @@ public class EstateRupias : MonoBehaviour
    	
   }
 
-	void lanzarFadeOutEstate() { }
+	void lanzarFadeOutEstate() { Fader.instance.canFadeOut = true; }
 
 	void contarFPS()
 	{

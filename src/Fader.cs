@@ -20,7 +20,7 @@ public class Fader : MonoBehaviour
 		float tIn;
 		float tOut;
 		bool canFadeIn;
-		bool canFadeOut;
+		public bool canFadeOut;
 
 		private void Awake ()
 		{

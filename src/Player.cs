@@ -192,7 +192,7 @@ public class Player : MonoBehaviour
 			if(Input.GetButtonDown("Fire2") && actionTime < 0.45f)
 			{
 				state = stateEnum.attack;
-				actionTime = 0.5f;
+				actionTime = 0.7f;
 			
 				//Sonido
 				audioS.PlayOneShot(sonidoAtaqueA);
@@ -262,7 +262,6 @@ public class Player : MonoBehaviour
 
 	void Atacar()
 	{
-		// The 0.6 to 0.7 lunge window never opens from Move, which sets actionTime to 0.5.
 		if( actionTime > 0.6f && actionTime < 0.7f)
 		{
 			transform.position += transform.forward * moveSpeed * Time.deltaTime;

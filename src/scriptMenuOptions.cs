@@ -12,7 +12,7 @@ public class scriptMenuOptions : MonoBehaviour {
 
 	public string loadSceneName = "";
 	public bool pauseEnabled = false;
-	public bool soundEnabled = false;
+	public bool soundEnabled = true;
 	private bool loadSceneBool = false;
 	
 	// Use this for initialization
@@ -59,8 +59,7 @@ public class scriptMenuOptions : MonoBehaviour {
 			//Activar
 			pauseEnabled = true;
 			PanelPause.SetActive (true);
-			// Time is not stopped while paused; only the panel is shown.
-			Time.timeScale = 1;
+			Time.timeScale = 0;
 
 			//Ajustes de animación y el sonido
 			GetComponent<AudioSource> ().PlayOneShot (sonidoPanel);
@@ -114,7 +113,7 @@ public class scriptMenuOptions : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Toggles global volume; soundEnabled starts false, so the first call mutes.
+	/// Toggles global volume; soundEnabled starts true, so the first call mutes.
 	/// </summary>
 	public void Silenciar()
 	{
