@@ -4,6 +4,27 @@ using UnityEngine;
 /// <summary>Lo que las pruebas añaden al nivel del ejemplo (example/Nivel.cs).</summary>
 static class Ayuda
 {
+	/// <summary>Delante del jugador recién puesto, donde cae el golpe de su espada.</summary>
+	public static readonly Vector3 Delante = new Vector3(0, 0.1f, 0.2f);
+
+	/// <summary>El nivel nuevo, con el jugador ya en el suelo; devuelve el jugador.</summary>
+	public static Transform Nuevo()
+	{
+		globalVariables.vida = 3;
+		globalVariables.rupias = 0;
+		globalVariables.masterSwordEnabled = false;
+		globalVariables.llaveDeLaEscena = false;
+		Nivel.Construir();
+		Nivel.Correr(0.5f);
+		return Nivel.player.transform;
+	}
+
+	public static void Espadazo()
+	{
+		Engine.Press("Fire2");
+		Nivel.Correr(0.2f);
+	}
+
 	/// <summary>Un campo privado [SerializeField], como lo pone el inspector de Unity.</summary>
 	public static void Poner(object componente, string campo, object valor)
 	{

@@ -9,15 +9,7 @@ public class JugadorTests
 {
 	Transform jugador;
 
-	void Nuevo()
-	{
-		globalVariables.vida = 3;
-		globalVariables.rupias = 0;
-		globalVariables.masterSwordEnabled = false;
-		Nivel.Construir();
-		jugador = Nivel.player.transform;
-		Nivel.Correr(0.5f);
-	}
+	void Nuevo() => jugador = Ayuda.Nuevo();
 
 	[Fact]
 	public void Caminar_hasta_una_rupia_suma_su_valor()
@@ -27,6 +19,9 @@ public class JugadorTests
 		Engine.SetAxis("Vertical", 1);
 		Nivel.Correr(1);
 		Assert.Equal(5, globalVariables.rupias);
+		Assert.NotNull(GameObject.Find("Chispa(Clone)"));
+		Nivel.Correr(1);
+		Assert.Null(GameObject.Find("Rupia"));
 	}
 
 	[Fact]
