@@ -19,6 +19,15 @@ static class Ayuda
 		return Nivel.player.transform;
 	}
 
+	/// <summary>Paredes alrededor del centro, a 0.4 de él, y un techo.</summary>
+	public static void Encierro(Vector3 centro)
+	{
+		foreach (Vector3 lado in new[] { Vector3.right, -Vector3.right, Vector3.forward, -Vector3.forward, Vector3.up })
+		{
+			Nivel.Objeto("Pared", centro + lado * 1.4f, Vector3.one * 2, false, 0);
+		}
+	}
+
 	public static void Espadazo()
 	{
 		Engine.Press("Fire2");

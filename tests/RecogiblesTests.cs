@@ -58,10 +58,7 @@ public class RecogiblesTests
 	public void El_hada_se_aparta_de_lo_que_tiene_delante_cura_del_todo_y_gira_3_s_alrededor_del_jugador()
 	{
 		Vector3 centro = new Vector3(3, 0.3f, 3);
-		foreach (Vector3 lado in new[] { Vector3.right, -Vector3.right, Vector3.forward, -Vector3.forward, Vector3.up })
-		{
-			Nivel.Objeto("Pared", centro + lado * 1.4f, Vector3.one * 2, false, 0);
-		}
+		Ayuda.Encierro(centro);
 		Random.InitState(1);
 		Fairy libre = Nivel.Hada(centro, false);
 		globalVariables.vida = 1;

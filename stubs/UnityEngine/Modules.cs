@@ -137,22 +137,19 @@ namespace UnityEngine
 	public class Animator : Behaviour
 	{
 		readonly HashSet<string> triggers = new HashSet<string>();
-		readonly Dictionary<string, float> floats = new Dictionary<string, float>();
 
 		public void SetTrigger(string name) => triggers.Add(name);
 		public bool GetBool(string name) => triggers.Contains(name);
-		public void SetFloat(string name, float value) => floats[name] = value;
-		public float GetFloat(string name) => floats.TryGetValue(name, out float value) ? value : 0;
+		public void SetFloat(string name, float value) { }
 	}
 
 	public class ParticleSystem : Component
 	{
 		[NonSerialized] bool emissionEnabled = true;
 
-		public int particleCount { get; private set; }
 		public EmissionModule emission => new EmissionModule { system = this };
 
-		public void Emit(int count) => particleCount += count;
+		public void Emit(int count) { }
 
 		// Writes through to its system.
 		public struct EmissionModule
