@@ -45,6 +45,18 @@ public class CriaturasTests
 	}
 
 	[Fact]
+	public void Un_golpe_mientras_el_enemigo_se_resiente_del_anterior_no_cuenta()
+	{
+		Enemigo enemigo = Ayuda.EnemigoConRuta(Ayuda.Delante, 0, Ayuda.Delante);
+		enemigo.distaciaAtaque = 0;
+		Ayuda.Espadazo();
+		Nivel.Correr(0.15f);
+		enemigo.transform.position = jugador.position + jugador.forward * 0.2f;
+		Ayuda.Espadazo();
+		Assert.Equal(2, enemigo.toquesDeVida);
+	}
+
+	[Fact]
 	public void La_gallina_pasea_descansa_y_come_se_aparta_de_lo_que_tiene_delante_y_avisa_con_el_jugador_cerca()
 	{
 		Vector3 centro = new Vector3(3, 0.05f, 3);

@@ -146,6 +146,20 @@ public class JugadorTests
 	}
 
 	[Fact]
+	public void Caer_con_el_ultimo_punto_de_vida_mata_y_recarga_el_nivel()
+	{
+		Nuevo();
+		new GameObject("Fader").AddComponent<Fader>();
+		globalVariables.vida = 1;
+		Nivel.Objeto("CheckPoint", jugador.position, Vector3.one * 0.2f).AddComponent<CheckPoint>();
+		Engine.Frame(Nivel.Frame);
+		Nivel.Objeto("Caida", jugador.position, Vector3.one * 0.2f).tag = "Respawn";
+		Nivel.Correr(4.6f);
+		Assert.Equal("Nivel1", Engine.loadedScene);
+		Assert.Equal(3, globalVariables.vida);
+	}
+
+	[Fact]
 	public void En_una_plataforma_el_jugador_se_mueve_con_ella_y_al_salir_se_suelta()
 	{
 		Nuevo();
