@@ -48,8 +48,7 @@ public static class Nivel
 		GameObject golpe = Engine.Prefab("GolpeEspada");
 		golpe.tag = "HazEspada";
 		golpe.layer = 2;
-		golpe.AddComponent<Collider>().isTrigger = true;
-		golpe.GetComponent<Collider>().size = Vector3.one * 0.15f;
+		Caja(golpe, Vector3.one * 0.15f, true);
 		Objeto("EfectoA", Vector3.zero, padre: golpe.transform).SetActive(false);
 		Objeto("EfectoB", Vector3.zero, padre: golpe.transform).SetActive(false);
 		player.colliderAtaque = golpe;
@@ -67,13 +66,16 @@ public static class Nivel
 		GameObject o = new GameObject(nombre) { layer = capa };
 		o.transform.parent = padre;
 		o.transform.position = posicion;
-		if (tamaño.magnitude > 0)
-		{
-			Collider c = o.AddComponent<Collider>();
-			c.size = tamaño;
-			c.isTrigger = trigger;
-		}
+		if (tamaño.magnitude > 0) Caja(o, tamaño, trigger);
 		return o;
+	}
+
+	/// <summary>Un collider de caja del tamaño dado.</summary>
+	public static void Caja(GameObject o, Vector3 tamaño, bool trigger)
+	{
+		Collider c = o.AddComponent<Collider>();
+		c.size = tamaño;
+		c.isTrigger = trigger;
 	}
 
 	public static GameObject Sombra(GameObject padre)
@@ -89,8 +91,7 @@ public static class Nivel
 		GameObject o = prefab ? Engine.Prefab(nombre) : new GameObject(nombre);
 		o.layer = 2;
 		o.transform.position = posicion;
-		o.AddComponent<Collider>().isTrigger = true;
-		o.GetComponent<Collider>().size = Vector3.one * 0.1f;
+		Caja(o, Vector3.one * 0.1f, true);
 		o.AddComponent<Renderer>();
 		o.AddComponent<AudioSource>();
 		Sombra(o);

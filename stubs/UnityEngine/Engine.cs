@@ -112,9 +112,11 @@ namespace UnityEngine
 			}
 		}
 
-		static List<MonoBehaviour> Behaviours() => Objects(true).SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
+		internal static IEnumerable<Component> Components() => Objects(true).SelectMany(o => o.components);
 
-		internal static List<Collider> Colliders() => Objects(true).SelectMany(o => o.components).OfType<Collider>().Where(c => c.enabled).ToList();
+		static List<MonoBehaviour> Behaviours() => Components().OfType<MonoBehaviour>().ToList();
+
+		internal static List<Collider> Colliders() => Components().OfType<Collider>().Where(c => c.enabled).ToList();
 
 		// Calls a message by name, private or public, as Unity finds it; a fault in it is thrown as it is.
 		static void Send(MonoBehaviour b, string message, params object[] args)

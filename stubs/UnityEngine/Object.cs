@@ -26,7 +26,7 @@ namespace UnityEngine
 			return (T)(Object)clone;
 		}
 
-		public static T FindObjectOfType<T>() where T : Object => Engine.Objects(true).SelectMany(o => o.components).OfType<T>().FirstOrDefault();
+		public static T FindObjectOfType<T>() where T : Object => Engine.Components().OfType<T>().FirstOrDefault();
 	}
 
 	public class GameObject : Object
