@@ -75,6 +75,7 @@ public class scriptMenuOptions : MonoBehaviour {
 		
 		//Quitar pausa
 		Time.timeScale = 1;
+		pauseEnabled = false;
 		
 		//Sonido
 		GetComponent<AudioSource> ().PlayOneShot (sonidoPulsar);

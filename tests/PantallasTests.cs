@@ -36,11 +36,9 @@ public class PantallasTests
 		Assert.Equal(1, AudioListener.volume);
 		menu.Salir();
 		Assert.True(Engine.quitRequested);
-		for (int i = 0; i < 2; i++)
-		{
-			Engine.Press(KeyCode.Escape);
-			Engine.Frame(F);
-		}
+		Engine.Press(KeyCode.Escape);
+		Engine.Frame(F);
+		Assert.True(panel.activeSelf);
 		Assert.Equal(0, Time.timeScale);
 		menu.CargarEscena("Menu");
 		Assert.Equal(1, Time.timeScale);
