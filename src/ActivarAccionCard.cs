@@ -30,6 +30,7 @@ public class ActivarAccionCard : MonoBehaviour {
 			// fillAmount is clamped to 1, so this exact comparison is reached.
 			if (barraCarga.fillAmount == 1) {
 				botonEscena.onClick.Invoke ();
+				activarcarga = false;
 			}
 		}
 	}

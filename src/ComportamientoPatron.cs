@@ -32,6 +32,10 @@ public class ComportamientoPatron : MonoBehaviour {
 		}
 
 		try{
+			// A waypoint that throws is skipped by the catch below; past the last one, start again.
+			if(HitoSiguiente >= HitosPatronMovimiento.Length){
+				HitoSiguiente = 0;
+			}
 			// On arrival, every script on the waypoint whose type name contains "Patron" is
 			// enabled, then the index advances and wraps to 0.
 			if(IrHaciaHito(HitosPatronMovimiento[HitoSiguiente].transform.position,Velocidad)){

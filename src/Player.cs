@@ -372,6 +372,7 @@ public class Player : MonoBehaviour
 		// a teleport.
 		playerFollower = transform.position;
 		cam.position = transform.position;
+		instantCamChange = true;
 	}
 
 
@@ -501,9 +502,9 @@ public class Player : MonoBehaviour
 			}
 		}
 		
-		if(other.gameObject.tag == "Respawn")
+		if(other.gameObject.tag == "Respawn" && globalVariables.vida > 0)
 		{
-				// A fall always costs one health point and returns the player to the active
+				// A fall while alive costs one health point and returns the player to the active
 				// checkpoint, even on the last point.
 				globalVariables.vida -= 1;
 				

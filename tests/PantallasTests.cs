@@ -106,7 +106,7 @@ public class PantallasTests
 	}
 
 	[Fact]
-	public void La_carta_llena_su_barra_en_waitTime_y_pulsa_su_boton_y_al_desactivarla_la_vacia()
+	public void La_carta_llena_su_barra_en_waitTime_y_pulsa_su_boton_una_vez_y_al_desactivarla_la_vacia()
 	{
 		Engine.NewScene();
 		GameObject carta = new GameObject("Carta");
@@ -123,8 +123,8 @@ public class PantallasTests
 		Assert.True(accion.contadorVR.activeSelf);
 		Assert.Equal(0.5f, accion.barraCarga.fillAmount, 3);
 		Assert.Equal(0, pulsado);
-		Nivel.Correr(1.02f);
-		Assert.True(pulsado > 0);
+		Nivel.Correr(1.1f);
+		Assert.Equal(1, pulsado);
 		accion.DesactivarContador();
 		Assert.False(accion.contadorVR.activeSelf);
 		Assert.Equal(0, accion.barraCarga.fillAmount);
