@@ -67,7 +67,7 @@ public class ArbolMeneo : MonoBehaviour {
 
 				newPos += transform.position;
 				newPos += new Vector3(0f,0.5f,0f);
-				GameObject newApple = Instantiate(apple,newPos,new Quaternion()) as GameObject;
+				GameObject newApple = Instantiate(apple,newPos,new Quaternion());
 				newApple.GetComponent<Rigidbody>().AddTorque(Random.Range(-10,10),Random.Range(-10,10),Random.Range(-10,10));
 			}
 		}

@@ -46,7 +46,7 @@ public class ComportamientoItemContenedor : MonoBehaviour {
 				Destroy(gameObject, 3f);
 				
 			//destruye el prefabJarron
-			Destroy(jarronclon.gameObject, 2);
+			Destroy(jarronclon, 2);
 			
 		}
 	}

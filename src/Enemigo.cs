@@ -140,8 +140,7 @@ public class Enemigo : MonoBehaviour
 			float vFloatMagn = distPos.magnitude;
 			distPos.Normalize ();
 			Vector3 newOldPos = oldPos + Vector3.up * 0.05f;
-			bool terrestreLocal = terrestre;
-			if (terrestreLocal) {
+			if (terrestre) {
 				if (Physics.SphereCast (newOldPos, 0.01f, distPos, out hit, vFloatMagn, layerMask)) {
 					transform.position = oldPos;
 				}

@@ -90,7 +90,6 @@ public class Player : MonoBehaviour
 		polvoSuelo_EmissionModule = polvoSuelo.emission;
 		
 		healthBar.fillAmount = 1;
-		healthBar.GetComponent<Image>();
 		
 		immune = false;
 	}
@@ -257,7 +256,7 @@ public class Player : MonoBehaviour
 	
 	public void ComprobarVelocidad()
 	{
-		animator.SetFloat("VelocSuelo", velocity*move.magnitude *1.0f);
+		animator.SetFloat("VelocSuelo", velocity*move.magnitude);
 	}
 
 	void Atacar()

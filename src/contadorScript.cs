@@ -15,7 +15,7 @@ public class contadorScript : MonoBehaviour
 	}
 	void Update ()
 	{
-		time += 1f * Time.deltaTime;//aumenta el tiempo
+		time += Time.deltaTime;//aumenta el tiempo
 		tiempo ();
 		texturasconta ();
 	}

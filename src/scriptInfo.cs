@@ -18,7 +18,7 @@ public class scriptInfo : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		time += 1 * Time.deltaTime;
+		time += Time.deltaTime;
 		texturasmostrar();
 		if (time >= timelimit)
 		{
