@@ -79,10 +79,10 @@ public class ArbustoInteraccion : MonoBehaviour
 				}
 				else
 				{
-					GameObject trup = Instantiate(rupia, transform.position + new Vector3(0, 0.05f, 0), new Quaternion());
+					GameObject rupiaclon = Instantiate(rupia, transform.position + new Vector3(0, 0.05f, 0), new Quaternion());
 					// The coin model is rotated to stand upright and pops up with Jump.
-					trup.transform.Rotate(-90, 0, 0);
-					trup.GetComponent<RupiaImpulso>().Jump();
+					rupiaclon.transform.Rotate(-90, 0, 0);
+					rupiaclon.GetComponent<RupiaImpulso>().Jump();
 				}
 			}
 			

@@ -136,12 +136,12 @@ public class Enemigo : MonoBehaviour
 		if (state != stateEnum.falling) {
 			// Casts along this frame's movement from 0.05 up; if something is hit, a ground enemy
 			// goes back to oldPos. Skipped while falling.
-			Vector3 distPos = transform.position - oldPos;
-			float vFloatMagn = distPos.magnitude;
-			distPos.Normalize ();
-			Vector3 newOldPos = oldPos + Vector3.up * 0.05f;
+			Vector3 movimiento = transform.position - oldPos;
+			float distanciaMovimiento = movimiento.magnitude;
+			movimiento.Normalize ();
+			Vector3 origenMovimiento = oldPos + Vector3.up * 0.05f;
 			if (terrestre) {
-				if (Physics.SphereCast (newOldPos, 0.01f, distPos, out hit, vFloatMagn, layerMask)) {
+				if (Physics.SphereCast (origenMovimiento, 0.01f, movimiento, out hit, distanciaMovimiento, layerMask)) {
 					transform.position = oldPos;
 				}
 			}

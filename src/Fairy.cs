@@ -13,8 +13,8 @@ public class Fairy : MonoBehaviour
 	float speed = 0.26f;
 
 	float lifeTime = 20f;
-	float showFlag;
-	bool showing;
+	float blinkTime;
+	bool hidden;
 
 	Transform player;
 
@@ -49,16 +49,16 @@ public class Fairy : MonoBehaviour
 			RoundingPlayer();
 		}
 
-		showFlag -= Time.deltaTime;
-		if(showFlag<0){
+		blinkTime -= Time.deltaTime;
+		if(blinkTime<0){
 			// Blinks by hiding and showing in turns of 0.12 seconds.
-			showFlag = 0.12f;
-			showing = !showing;
+			blinkTime = 0.12f;
+			hidden = !hidden;
 		}
 
 		// Billboards toward the main camera, so a camera tagged MainCamera must exist.
 		fairy.LookAt(Camera.main.transform.position);
-		if(showing){
+		if(hidden){
 			fairy.localScale = new Vector3(0,0,0);
 		}else{
 			fairy.localScale = new Vector3(0.2f,0.26f,1);
